@@ -107,6 +107,8 @@ public class JobTests
     public void GrabAndCarry()
     {
         var (player, part) = Grabbing();
+        Run(1);
+        Assert.Empty(log);
         Run(1, KeyCode.Return);
         player.position = new Vector3(1, 0, 0);
         Run(1);
