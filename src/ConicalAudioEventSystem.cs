@@ -12,6 +12,7 @@ public class ConicalAudioEventSystem : ConicalEventSystem
     public AudioClip aClip;
     public AudioClip[] aClips;
     public bool hasMultipleAudioClips;
+    bool clipStarted;
     // Start is called before the first frame update
     void Start()
     {
@@ -36,9 +37,13 @@ public class ConicalAudioEventSystem : ConicalEventSystem
 
     public void CheckAudioPlaying(AudioClip aClipTemp)
     {
-        // Matches whenever the source holds this clip and is not playing, which includes before
+        // Matches once the source has been seen playing this clip and has stopped, so not before
         // playback has started.
-        if ((aSource.clip == aClipTemp) && (!eventInvoked) && (!aSource.isPlaying))
+        if ((aSource.clip == aClipTemp) && aSource.isPlaying)
+        {
+            clipStarted = true;
+        }
+        if ((aSource.clip == aClipTemp) && (!eventInvoked) && (!aSource.isPlaying) && clipStarted)
         {
             eventInvoked = true;
             StartCoroutine(WaitAndPlay());

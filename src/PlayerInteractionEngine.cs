@@ -51,19 +51,17 @@ public class PlayerInteractionEngine : MonoBehaviour
             Debug.DrawRay(transform.position, (transform.TransformDirection(Vector3.forward) * 1000), Color.blue);
         }
 
-        // Left Control releases at any time. iFacade keeps the last facade aimed at, even if it
-        // was never grabbed.
+        // Left Control releases what was grabbed, once; with nothing grabbed it only logs.
         if (Input.GetKey(KeyCode.LeftControl))
         {
             Debug.LogError("Control Pressed");
 
-            objectGrabbed = false;
-
-            if (iFacade != null)
+            if (iFacade != null && objectGrabbed)
             {
                 iFacade.Ungrabbed.Invoke(GetComponent<InteractorFacade>());
             }
-            
+
+            objectGrabbed = false;
         }
 
         if (objectGrabbed)

@@ -47,7 +47,26 @@ public class PlayerMotionEngine : MonoBehaviour
         // Maintaining a constant local height for player//
         newPosition.y = initialHeight;
         transform.localPosition = newPosition;
+    }
 
+    /// <summary>
+    /// The local Y at start becomes the fixed height that every movement step restores.
+    /// </summary>
+    void Start()
+    {
+        // Caching Important Player Variables//
+        initialHeight = transform.localPosition.y;
+
+        // Caching Important Player Components//
+        r = GetComponent<Rigidbody>();
+    }
+
+    // _____________________________________________________________________________________________________________//
+    // Update is called once per frame
+
+    void Update()
+    {
+        // Mouse deltas and key presses come once a frame, so they are read here, not in FixedUpdate.
         // Mouse X turns around local Y (negated) and mouse Y tilts around X. Only the tilt is
         // clamped, to between -75 and 75 degrees.
         pitch += headRSpeed * Input.GetAxis("Input_Axis_Mouse_X");
@@ -70,7 +89,7 @@ public class PlayerMotionEngine : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape) || !Application.isFocused)
         {
             // Escape or lost focus unlocks the cursor and skips the Space relock check for this
-            // step.
+            // frame.
             Cursor.visible = true;
             Cursor.lockState = CursorLockMode.None;
             return;
@@ -83,24 +102,5 @@ public class PlayerMotionEngine : MonoBehaviour
             Cursor.lockState = CursorLockMode.Locked;
         }
 
-    }
-
-    /// <summary>
-    /// The local Y at start becomes the fixed height that every movement step restores.
-    /// </summary>
-    void Start()
-    {
-        // Caching Important Player Variables//
-        initialHeight = transform.localPosition.y;
-
-        // Caching Important Player Components//
-        r = GetComponent<Rigidbody>();
-    }
-
-    // _____________________________________________________________________________________________________________//
-    // Update is called once per frame
-
-    void Update()
-    {
     }
 }

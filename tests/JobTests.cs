@@ -209,6 +209,7 @@ public class JobTests
         watcher.aClips = new[] { Clip("a"), Clip("b") };
         watcher.animEvent = Logged("event");
         source.clip = watcher.aClips[1];
+        Run(12);
         source.Play();
         Run(12);
         Assert.Empty(log);
