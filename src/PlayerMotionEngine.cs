@@ -69,21 +69,21 @@ public class PlayerMotionEngine : MonoBehaviour
         // Mouse deltas and key presses come once a frame, so they are read here, not in FixedUpdate.
         // Mouse X turns around local Y (negated) and mouse Y tilts around X. Only the tilt is
         // clamped, to between -75 and 75 degrees.
-        pitch += headRSpeed * Input.GetAxis("Input_Axis_Mouse_X");
-        yaw += headRSpeed * Input.GetAxis("Input_Axis_Mouse_Y");
+        yaw += headRSpeed * Input.GetAxis("Input_Axis_Mouse_X");
+        pitch += headRSpeed * Input.GetAxis("Input_Axis_Mouse_Y");
 
         // consrtraining head camera rot vertically//
-        if(yaw > 75)
+        if(pitch > 75)
         {
-            yaw = 75;
+            pitch = 75;
         }
-        else if(yaw <-75)
+        else if(pitch <-75)
         {
-            yaw = -75;
+            pitch = -75;
         }
 
         // changing local euler angles//
-        transform.localEulerAngles = new Vector3(yaw, -pitch, 0f);
+        transform.localEulerAngles = new Vector3(pitch, -yaw, 0f);
 
         // for Mouse Cursor Lock and other debuggs//
         if (Input.GetKeyDown(KeyCode.Escape) || !Application.isFocused)
